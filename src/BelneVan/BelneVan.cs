@@ -247,6 +247,23 @@ namespace BelneVan{
 
 
 	/// <summary>
+	/// Closes the file the reader holds and frees its native block; once released, _t is null and
+	/// a second release does nothing.
+	/// </summary>
+	private unsafe void ReleaseNative(){
+	    if(this._t!=null){
+	        this._t->Close();
+	        global::Module1.@delete(this._t);
+	        this._t=null;
+	    }
+	}
+
+	private void ReleaseNativeOnFinalize(){
+	    this.ReleaseNative();
+	}
+
+
+	/// <summary>
 	/// An explicit dispose and a finalizer release go through separate release paths.
 	/// </summary>
 	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool IsExplicit){

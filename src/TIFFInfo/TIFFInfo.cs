@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using BelneVan;
@@ -69,6 +70,12 @@ namespace TIFFInfo
 
         private System.ComponentModel.Container components;
 
+		public NDPInfoControl()
+		{
+			m_NdpReader = new NdpReaderHandle();
+			InitializeComponent();
+		}
+
 		/// <summary>
 		/// Setting the name goes through SetFileName rather than storing the string directly.
 		/// </summary>
@@ -82,6 +89,29 @@ namespace TIFFInfo
 			{
 				SetFileName(value);
 			}
+		}
+
+		/// <summary>
+		/// Opens the file in place of the one before. Where it can't be opened, l_FileOpenError names
+		/// it and no image is left in the tabs.
+		/// </summary>
+		private unsafe void SetFileName(string FileName)
+		{
+			m_FileName = FileName;
+			m_Path = Path.GetDirectoryName(Path.GetFullPath(FileName));
+			m_Name = Path.GetFileNameWithoutExtension(FileName);
+			m_Extension = Path.GetExtension(FileName);
+			ATL.gk* reader = m_NdpReader.op_MemberSelection();
+			m_FileOpenSucceded = reader->Open(FileName);
+			m_ThumbnailImg = m_FileOpenSucceded ? reader->Thumbnail() : null;
+			m_PreviewImg = m_FileOpenSucceded ? reader->Macro() : null;
+			m_LabelImg = m_FileOpenSucceded ? reader->Label() : null;
+			pb_Thumbnail.Image = m_ThumbnailImg;
+			pb_Preview.Image = m_PreviewImg;
+			pb_Label.Image = m_LabelImg;
+			l_FileOpenError.Text = "Can't open the file " + FileName;
+			l_FileOpenError.Visible = !m_FileOpenSucceded;
+			panel1.Invalidate();
 		}
 
 
@@ -293,6 +323,33 @@ namespace TIFFInfo
 		}
 
 
+		private void panel1_Paint(object sender, PaintEventArgs e)
+		{
+			e.Graphics.DrawString(InfoText(), Font, Brushes.Black, 10, 10);
+		}
+
+		/// <summary>
+		/// The Information tab's lines: the name, then the path and image depth where the host set
+		/// their flags; none where the open failed, as l_FileOpenError says so.
+		/// </summary>
+		internal unsafe string InfoText()
+		{
+			if (!m_FileOpenSucceded)
+			{
+				return "";
+			}
+			string text = "Name: " + m_Name + m_Extension;
+			if (m_ShowInfo_ImagePath)
+			{
+				text += "\nPath: " + m_Path;
+			}
+			if (m_ShowInfo_ImageDepth)
+			{
+				text += "\nImage depth: " + m_NdpReader.op_MemberSelection()->ImageDepth();
+			}
+			return text;
+		}
+
 		/// <summary>
 		/// Order matters: first the designer components, then the base control, then the native
 		/// reader. The nested finally blocks make sure the reader is released even if an earlier
@@ -346,6 +403,23 @@ internal partial class TiffReaderHandle : IDisposable{
     }
 
 
+	/// <summary>
+	/// Closes the file the reader holds and frees its native block; once released, _t is null and
+	/// a second release does nothing.
+	/// </summary>
+	private unsafe void ReleaseNative(){
+	    if(this._t!=null){
+	        this._t->Close();
+	        global::Module1.@delete(this._t);
+	        this._t=null;
+	    }
+	}
+
+	private void ReleaseNativeOnFinalize(){
+	    this.ReleaseNative();
+	}
+
+
 	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool IsExplicit){
 	    if(IsExplicit){
 	      this.ReleaseNative();
@@ -377,7 +451,7 @@ namespace TIFFInfo{
 			private bool m_ShowInfo_BitsPerPixel;
 
             /// <summary>
-            /// Read-only to the host; nothing shown here ever sets it, so it stays false.
+            /// Read-only to the host; the constructor sets it from the reader when the file opens.
             /// </summary>
             [MarshalAs(UnmanagedType.U1)]
 			private bool m_IsCompressionSupported;
@@ -421,6 +495,28 @@ namespace TIFFInfo{
 
             private System.ComponentModel.Container components;
 			
+			public unsafe TIFFInfoControl(string FileName)
+			{
+				m_TIFFReader = new TiffReaderHandle();
+				InitializeComponent();
+				m_FileName = FileName;
+				m_Path = Path.GetDirectoryName(Path.GetFullPath(FileName));
+				m_Name = Path.GetFileNameWithoutExtension(FileName);
+				m_Extension = Path.GetExtension(FileName);
+				ATL.ht* reader = m_TIFFReader.op_MemberSelection();
+				m_FileOpenSucceded = reader->Open(FileName);
+				if (m_FileOpenSucceded)
+				{
+					m_IsCompressionSupported = reader->IsCompressionSupported();
+					m_ThumbnailImg = reader->Thumbnail();
+					m_PreviewImg = reader->Macro();
+					m_LabelImg = reader->Label();
+					pb_Thumbnail.Image = m_ThumbnailImg;
+					pb_Preview.Image = m_PreviewImg;
+					pb_Label.Image = m_LabelImg;
+				}
+			}
+
 			/// <summary>
 			/// Unlike NDPInfoControl there is no setter, so hosts cannot assign a file name through
 			/// this property.
@@ -651,6 +747,43 @@ namespace TIFFInfo{
 				this.tp_Info.ResumeLayout(false);
 				this.tabControl1.ResumeLayout(false);
 				this.ResumeLayout(false);
+			}
+
+			private void panel1_Paint(object sender, PaintEventArgs e)
+			{
+				e.Graphics.DrawString(InfoText(), Font, Brushes.Black, 10, 10);
+			}
+
+			/// <summary>
+			/// The Information tab's lines: the name, then the path, image depth, samples per pixel
+			/// and bits per pixel where the host set their flags; where the open failed, a message
+			/// that names the file.
+			/// </summary>
+			internal unsafe string InfoText()
+			{
+				if (!m_FileOpenSucceded)
+				{
+					return "Can't open the file " + m_FileName;
+				}
+				ATL.ht* reader = m_TIFFReader.op_MemberSelection();
+				string text = "Name: " + m_Name + m_Extension;
+				if (m_ShowInfo_ImagePath)
+				{
+					text += "\nPath: " + m_Path;
+				}
+				if (m_ShowInfo_ImageDepth)
+				{
+					text += "\nImage depth: " + reader->ImageDepth();
+				}
+				if (m_ShowInfo_SamplesPerPixel)
+				{
+					text += "\nSamples per pixel: " + reader->SamplesPerPixel();
+				}
+				if (m_ShowInfo_BitsPerPixel)
+				{
+					text += "\nBits per pixel: " + reader->BitsPerPixel();
+				}
+				return text;
 			}
 
 			/// <summary>
