@@ -3,6 +3,10 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using BitMiracle.LibTiff.Classic;
+using Xunit;
+
+// Windows Forms and Mono's libgdiplus under it are not safe to drive from two threads at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace TIFFInfo.Tests
 {
