@@ -125,9 +125,10 @@ internal struct ht{
     /// The directory as a 32-bit ARGB Bitmap; null for directory -1 or where it can't be decoded.
     /// </summary>
     internal static Bitmap ToBitmap(Tiff tiff, short Directory){
-        if (Directory < 0 || !tiff.SetDirectory(Directory)){
+        if (Directory < 0){
             return null;
         }
+        tiff.SetDirectory(Directory);
         int width = Field(tiff, TiffTag.IMAGEWIDTH);
         int height = Field(tiff, TiffTag.IMAGELENGTH);
         int[] raster = new int[width * height];
