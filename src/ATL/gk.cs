@@ -38,11 +38,11 @@ internal struct gk{
     }
 
     public Bitmap Thumbnail(){
-        return ht.ToBitmap(m_File.File, ht.Smallest(m_File.File, tiff => Lens(tiff) > 0));
+        return m_File.Smallest(tiff => Lens(tiff) > 0);
     }
 
     public Bitmap Macro(){
-        return ht.ToBitmap(m_File.File, ht.Smallest(m_File.File, tiff => Lens(tiff) == -1));
+        return m_File.Smallest(tiff => Lens(tiff) == -1);
     }
 
     public Bitmap Label(){

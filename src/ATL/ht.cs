@@ -45,7 +45,7 @@ internal struct ht{
         }
     }
 
-    internal Tiff File{
+    private Tiff File{
         get{
             lock (s_OpenFiles){
                 return s_OpenFiles[m_Key];
@@ -74,15 +74,15 @@ internal struct ht{
     /// image.
     /// </summary>
     public Bitmap Thumbnail(){
-        return ToBitmap(File, Smallest(File, tiff => !Says(tiff, "label") && !Says(tiff, "macro")));
+        return Smallest(tiff => !Says(tiff, "label") && !Says(tiff, "macro"));
     }
 
     public Bitmap Macro(){
-        return ToBitmap(File, Smallest(File, tiff => Says(tiff, "macro")));
+        return Smallest(tiff => Says(tiff, "macro"));
     }
 
     public Bitmap Label(){
-        return ToBitmap(File, Smallest(File, tiff => Says(tiff, "label")));
+        return Smallest(tiff => Says(tiff, "label"));
     }
 
     private int FirstDirectoryField(TiffTag Tag){
@@ -105,9 +105,10 @@ internal struct ht{
     }
 
     /// <summary>
-    /// The smallest of the directories that Which accepts, or -1 where it accepts none.
+    /// The smallest of the directories that Which accepts, as a Bitmap; null where it accepts none.
     /// </summary>
-    internal static short Smallest(Tiff tiff, Func<Tiff, bool> Which){
+    internal Bitmap Smallest(Func<Tiff, bool> Which){
+        Tiff tiff = File;
         short smallest = -1;
         long smallestArea = long.MaxValue;
         for (short directory = 0; directory < tiff.NumberOfDirectories(); directory++){
@@ -118,13 +119,13 @@ internal struct ht{
                 smallestArea = area;
             }
         }
-        return smallest;
+        return ToBitmap(tiff, smallest);
     }
 
     /// <summary>
     /// The directory as a 32-bit ARGB Bitmap; null for directory -1 or where it can't be decoded.
     /// </summary>
-    internal static Bitmap ToBitmap(Tiff tiff, short Directory){
+    private static Bitmap ToBitmap(Tiff tiff, short Directory){
         if (Directory < 0){
             return null;
         }
