@@ -221,7 +221,7 @@ internal class TDHCLITriplet : IDisposable{
 
 namespace BelneVan{
 	internal partial class NdpReaderHandle : IDisposable{
-	private unsafe ATL.gk* _t;
+	private unsafe ATL.NdpReader* _t;
 
 
 	/// <summary>
@@ -229,8 +229,8 @@ namespace BelneVan{
 	/// null and callers must check it.
 	/// </summary>
 	public unsafe NdpReaderHandle(){
-		ATL.gk* ptr=(ATL.gk*)global::Module1.@new(4);
-		ATL.gk* ptr2;
+		ATL.NdpReader* ptr=(ATL.NdpReader*)global::Module1.@new(4);
+		ATL.NdpReader* ptr2;
 		if((IntPtr)ptr!=IntPtr.Zero){
 			*(int*)ptr=0;
 			ptr2=ptr;
@@ -241,7 +241,7 @@ namespace BelneVan{
 	}
 
     [SpecialName]
-    public unsafe ATL.gk* op_MemberSelection(){
+    public unsafe ATL.NdpReader* op_MemberSelection(){
         return this._t;
     }
 

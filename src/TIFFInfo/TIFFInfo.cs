@@ -101,7 +101,7 @@ namespace TIFFInfo
 			m_Path = Path.GetDirectoryName(Path.GetFullPath(FileName));
 			m_Name = Path.GetFileNameWithoutExtension(FileName);
 			m_Extension = Path.GetExtension(FileName);
-			ATL.gk* reader = m_NdpReader.op_MemberSelection();
+			ATL.NdpReader* reader = m_NdpReader.op_MemberSelection();
 			m_FileOpenSucceded = reader->Open(FileName);
 			m_ThumbnailImg = m_FileOpenSucceded ? reader->Thumbnail() : null;
 			m_PreviewImg = m_FileOpenSucceded ? reader->Macro() : null;
@@ -379,15 +379,15 @@ namespace TIFFInfo
 namespace BelneVan{
 internal partial class TiffReaderHandle : IDisposable{
 
-    private unsafe ATL.ht* _t;
+    private unsafe ATL.TiffReader* _t;
 
 	/// <summary>
 	/// Same pattern as NdpReaderHandle: a four-byte zeroed native block, or null if allocation
 	/// fails.
 	/// </summary>
 	public unsafe TiffReaderHandle(){
-		ATL.ht* ptr=(ATL.ht*)global::Module1.@new(4);
-		ATL.ht* ptr2;
+		ATL.TiffReader* ptr=(ATL.TiffReader*)global::Module1.@new(4);
+		ATL.TiffReader* ptr2;
 		if((IntPtr)ptr!=IntPtr.Zero){
 			*(int*)ptr=0;
 			ptr2=ptr;
@@ -398,7 +398,7 @@ internal partial class TiffReaderHandle : IDisposable{
 	}
 
     [SpecialName]
-    public unsafe ATL.ht* op_MemberSelection(){
+    public unsafe ATL.TiffReader* op_MemberSelection(){
         return this._t;
     }
 
@@ -503,7 +503,7 @@ namespace TIFFInfo{
 				m_Path = Path.GetDirectoryName(Path.GetFullPath(FileName));
 				m_Name = Path.GetFileNameWithoutExtension(FileName);
 				m_Extension = Path.GetExtension(FileName);
-				ATL.ht* reader = m_TIFFReader.op_MemberSelection();
+				ATL.TiffReader* reader = m_TIFFReader.op_MemberSelection();
 				m_FileOpenSucceded = reader->Open(FileName);
 				if (m_FileOpenSucceded)
 				{
@@ -765,7 +765,7 @@ namespace TIFFInfo{
 				{
 					return "Can't open the file " + m_FileName;
 				}
-				ATL.ht* reader = m_TIFFReader.op_MemberSelection();
+				ATL.TiffReader* reader = m_TIFFReader.op_MemberSelection();
 				string text = "Name: " + m_Name + m_Extension;
 				if (m_ShowInfo_ImagePath)
 				{

@@ -9,11 +9,11 @@ namespace ATL{
 /// scanner's tag SourceLens tells the directories apart: the objective magnification for the
 /// levels of the slide image, -1 for the macro image, -2 for the map.
 /// </summary>
-internal struct gk{
+internal struct NdpReader{
 
     private const TiffTag SourceLens = (TiffTag)65421;
 
-    private ht m_File;
+    private TiffReader m_File;
 
     /// <summary>
     /// Hooks SourceLens into LibTiff.NET once, at the first Open, keeping the extender that was set

@@ -11,7 +11,7 @@ namespace ATL{
 /// LibTiff.NET Tiff it holds open in s_OpenFiles; 0 is nothing open. Its answers are read from the
 /// first directory, the full image.
 /// </summary>
-internal struct ht{
+internal struct TiffReader{
 
     private int m_Key;
 
