@@ -18,9 +18,7 @@ internal class SmartGCHandle : IDisposable{
 
     private GCHandle m_GCHandle;
 	public SmartGCHandle(Object Object){
-        GCHandle GCHandle;
-        GCHandle = GCHandle.Alloc(Object);
-        m_GCHandle = GCHandle;
+        m_GCHandle = GCHandle.Alloc(Object);
     }
 
     /// <summary>
@@ -35,9 +33,7 @@ internal class SmartGCHandle : IDisposable{
     /// released.
     /// </summary>
     public void Alloc(Object Object){
-        GCHandle GCHandle;
-        GCHandle = GCHandle.Alloc(Object);
-        m_GCHandle = GCHandle;
+        m_GCHandle = GCHandle.Alloc(Object);
     }
 
     private void ReleaseHandle(){
@@ -75,11 +71,9 @@ internal class TDHCLIPair : IDisposable{
     private Pair m_p;
 
 	public TDHCLIPair(object f, object s){
-        Pair Pair;
-        Pair = new Pair();
-        m_p = Pair;
-        Pair.First = f;
-        Pair.Second = s;
+        m_p = new Pair();
+        m_p.First = f;
+        m_p.Second = s;
     }
 
 	/// <summary>
@@ -230,14 +224,10 @@ namespace BelneVan{
 	/// </summary>
 	public unsafe NdpReaderHandle(){
 		ATL.NdpReader* ptr=(ATL.NdpReader*)global::Module1.@new(4);
-		ATL.NdpReader* ptr2;
-		if((IntPtr)ptr!=IntPtr.Zero){
+		if(ptr!=null){
 			*(int*)ptr=0;
-			ptr2=ptr;
-		}else{
-			ptr2=null;
 		}
-		this._t=ptr2;
+		this._t=ptr;
 	}
 
     [SpecialName]

@@ -150,8 +150,6 @@ namespace TIFFInfo
 
         private void DisposeComponents()
         {
-            System.ComponentModel.Container components;
-            components = this.components;
             if (components != null)
             {
                 components.Dispose();
@@ -387,14 +385,10 @@ internal partial class TiffReaderHandle : IDisposable{
 	/// </summary>
 	public unsafe TiffReaderHandle(){
 		ATL.TiffReader* ptr=(ATL.TiffReader*)global::Module1.@new(4);
-		ATL.TiffReader* ptr2;
-		if((IntPtr)ptr!=IntPtr.Zero){
+		if(ptr!=null){
 			*(int*)ptr=0;
-			ptr2=ptr;
-		}else{
-			ptr2=null;
 		}
-		this._t=ptr2;
+		this._t=ptr;
 	}
 
     [SpecialName]
@@ -596,8 +590,6 @@ namespace TIFFInfo{
 
 
 			private void DisposeComponents(){
-			    System.ComponentModel.Container components;
-			    components = this.components;
 			    if (components != null){
 			        components.Dispose();
 			    }
