@@ -1,14 +1,7 @@
 using System;
-using System.Drawing.Imaging;
-using System.Resources;
 using System.Runtime.InteropServices;
 using System.Web.UI;
-using System.Windows.Forms;
-using ATL;
-using Microsoft.VisualC;
 using System.Runtime.CompilerServices;
-using System.Web;
-using System.Web.Services;
 
 namespace BelneVan{
 /// <summary>

@@ -4,8 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using BelneVan;
-using ATL;
-using System.Drawing.Imaging;
 using System.Runtime.CompilerServices;
 
 namespace TIFFInfo
